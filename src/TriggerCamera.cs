@@ -60,7 +60,7 @@ public class TriggerCamera : MonoBehaviour {
 			FaceSomeone.phase = true;
 			done = true;
 		} else if (phase == 2) {
-			Debug.Log("phase 1");
+			Debug.Log("phase 2");
 			textMeshNew.SetActive(false);
 			phaseTriggered = true;
 			StartCoroutine("CutScene");
