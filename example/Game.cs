@@ -34,7 +34,7 @@ public static class Game {
 		var follow = Make("NewCamera", 0, 0, 0, false).AddComponent<FixedPosition>();
 		follow.target = player.transform;
 		follow.offset = new Vector3(0, 3, -6);
-		var figure = Make("Figure", 5, 5, 12);
+		var figure = Make("Figure", 5.5f, 5, 12);
 		figure.AddComponent<Animator>();
 		var face = figure.AddComponent<FaceSomeone>();
 		face.target = player.transform;
@@ -54,7 +54,8 @@ public static class Game {
 		third.AddComponent<ThirdTrigger>();
 		var texts = (Make("OldText"), Make("NewText", 0, 0, 0, false));
 		var cameras = (Make("OldCamera"), follow.gameObject);
-		var feet = Make("Feet", 0, 0, 0, false);
+		var feet = Make("Feet", 0, 1, 19, false);
+		Box(feet, 1, 1, 1, false);
 		// Wired alike, as one prefab would be.
 		foreach (int phase in new[] { 1, 2 }) {
 			var trigger = Make("Trigger" + phase, 0, 1, phase * 11 - 3);
@@ -73,7 +74,6 @@ public static class Game {
 		pan.gameObject.AddComponent<EscToTitle>();
 	}
 
-	// A line plays N frames, with a key pressed in the first and axes held in each.
 	static void Main () {
 		Application.scenes = new() { ["TitleScene"] = TitleScene, ["MainScene"] = MainScene, ["EndScene"] = EndScene };
 		Application.LoadLevel("TitleScene");
