@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 public class GameTests {
-	// One playthrough, with a dump at each step.
+	// Escape from MainScene, then past the first trigger, through the cutscene to the ending and back.
 	static string[] story = Regex.Split(Play("Space\nEscape dump\nSpace\n115 Vertical=1\n50 Horizontal=1 dump\n80 Vertical=1\n100 Vertical=1 Mouse_X=2 dump\n520 dump\n30 Horizontal=-1\n30 Horizontal=1\n150 Vertical=1 dump\n100 dump\nEscape dump"), "(?m)^(?=\\w+Scene)");
 
 	static string Play (string input) {
