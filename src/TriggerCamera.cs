@@ -92,7 +92,7 @@ public class TriggerCamera : MonoBehaviour {
 		float initintensity = newsky.GetFloat("_HdrExposure");
 		Color initfog = RenderSettings.fogColor;
 		while (t < 1) {
-			light.intensity = 0.2f + 0.3f * (1-t);
+			light.intensity = 0.2f + 0.3f * t;
 			RenderSettings.fogColor = Color.Lerp(initfog,Color.red, t);
 			newsky.SetFloat("_HdrExposure", t * 0.5f);
 			t += Time.deltaTime/4;

@@ -44,7 +44,7 @@ public class GameTests {
 	[InlineData(2, "OldText False.*\nNewText True.*\nOldCamera False.*\nFeet True")]
 	[InlineData(2, "NewCamera True at \\(5, 4, 5.5\\)")]
 	[InlineData(3, "Player True at \\(5, 1, 18\\) \\(0, 270, 0\\)")]
-	[InlineData(4, "^MainScene.*=0.5, fog \\(1, 0, 0\\)(.*\n)+Player.*cutscene=False\nNewCamera.*\\(11, 5, 18\\) \\(24.58(.*\n)+Monster.*Sad\nLight.*=0.2.*\n.*\nParticles2 .*=True\nTrigger3 True")]
+	[InlineData(4, "^MainScene.*=0.5, fog \\(1, 0, 0\\)(.*\n)+Player.*cutscene=False\nNewCamera.*\\(11, 5, 18\\) \\(24.58(.*\n)+Monster.*Sad\nLight.*=0.49.*\n.*\nParticles2 .*=True\nTrigger3 True")]
 	[InlineData(5, "^EndScene(.*\n)+Keeper True")]
 	[InlineData(6, "Camera True at \\(0, 0, 0\\).*\nParticles .*=True")]
 	[InlineData(7, "^TitleScene")]
