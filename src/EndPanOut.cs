@@ -19,7 +19,6 @@ public class EndPanOut : MonoBehaviour {
 			x = 0;
 			ps.enableEmission = true;
 		}
-		Vector3 v = new Vector3(x,transform.position.y, transform.position.z);
-		transform.position = v;
+		transform.position = new Vector3(x,transform.position.y, transform.position.z);
 	}
 }
