@@ -139,8 +139,8 @@ public class TriggerCamera : MonoBehaviour {
 		t = 0;
 		// One-second move to the final camera pose, with the last trigger already active.
 		while (t < 1) {
-			fixedpos.offset = Vector3.Lerp(targetpos,targetpos2,t/1);
-			newCamera.transform.rotation = Quaternion.Euler(Vector3.Lerp(initcamrot, targetcamrot, t/1));
+			fixedpos.offset = Vector3.Lerp(targetpos,targetpos2,t);
+			newCamera.transform.rotation = Quaternion.Euler(Vector3.Lerp(initcamrot, targetcamrot, t));
 			t += Time.deltaTime;
 			yield return 0;
 		}
