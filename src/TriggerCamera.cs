@@ -89,7 +89,6 @@ public class TriggerCamera : MonoBehaviour {
 		Material newsky = new Material(skymaterial);
 		RenderSettings.skybox = newsky;
 		float t = 0;
-		float initintensity = newsky.GetFloat("_HdrExposure");
 		Color initfog = RenderSettings.fogColor;
 		while (t < 1) {
 			light.intensity = 0.2f + 0.3f * t;
